@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class sideMenuPositionSet : MonoBehaviour, IPointerDownHandler
+{
+
+    /// <summary>
+    /// Must be assigned in the Inspector; a null reference throws on the first press.
+    /// </summary>
+    public listController listCont;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+      
+    }
+    /// <summary>
+    /// Fires on press, not release, so each touch adds one set-position step.
+    /// </summary>
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        listCont.addSetPos(false);
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
