@@ -102,7 +102,7 @@ objects are named by name or by the script they hold, then by child name or numb
                 break;
             case "show":
                 if (rest == "") Group(output, Engine.roots, "");
-                else output.Append(Render(Find(rest), ""));
+                else output.Append(Render(Find(rest), "").Insert(0, Find(rest).activeInHierarchy ? "" : "(hidden) "));
                 return;
             default:
                 output.AppendLine(Help);

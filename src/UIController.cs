@@ -257,12 +257,13 @@ void setOptionsToStarterMode(){
 		samplesMessageBox.SetActive(false);
 	}
     /// <summary>
-    /// Waits until the end of the frame so the list built by the sample has been laid out before
-    /// the loop edge is refreshed.
+    /// Waits until the end of the frame so the list built by the sample, or left by a delete, has
+    /// been laid out before the loop edge and the blocks' shape numbers are refreshed.
     /// </summary>
     IEnumerator refreshLoopAfterFrame(){
         yield return new WaitForEndOfFrame();
         codeList.refreshLoopEdge2();
+        codeList.refreshListIndexes();
     }
 	/// <summary>
 	/// Each sample clears the code and any baked image before building, so steps from earlier work
@@ -466,6 +467,7 @@ void setOptionsToStarterMode(){
     public void deleteShapeDo(){
 		codeList.deleteSelectedShape();
 		deleteShapeMessageBox.SetActive(false);
+		StartCoroutine(refreshLoopAfterFrame());
     }
     
     public void deleteShapeCancel(){

@@ -413,11 +413,12 @@ public class listController : MonoBehaviour
                         Destroy(sColour[i].colourGameObject);
                         howManyBlocksToDelete++;
                         // Because list indexes are kept at position + 1 after each removal, selIn
-                        // equals i here.
+                        // equals i here; i steps back so the block moved into slot i is checked.
                         int selIn = sColour[i].getListIndex() - 1;
                         sColour.RemoveAt(selIn);
                         setColourCounter--;
                         resetSetColourIndexes();
+                        i--;
                     }
                 }
             }
@@ -433,6 +434,7 @@ public class listController : MonoBehaviour
                         sTrans.RemoveAt(selIn);
                         transCounter--;
                         resetSetTransIndexes();
+                        i--;
                     }
                 }
             }
@@ -448,6 +450,7 @@ public class listController : MonoBehaviour
                         sFadeIn.RemoveAt(selIn);
                         fadeInCounter--;
                         resetSetFadeInIndexes();
+                        i--;
                     }
                 }
             }
@@ -463,6 +466,7 @@ public class listController : MonoBehaviour
                         sFadeOut.RemoveAt(selIn);
                         fadeOutCounter--;
                         resetSetFadeOutIndexes();
+                        i--;
                     }
                 }
             }
@@ -478,6 +482,7 @@ public class listController : MonoBehaviour
                         sRotationPt.RemoveAt(selIn);
                         rotationPtCounter--;
                         resetSetRotationIndexes();
+                        i--;
                     }
                 }
             }
@@ -493,6 +498,7 @@ public class listController : MonoBehaviour
                         cColour.RemoveAt(selIn);
                         colourCounter--;
                         resetColourIndexes();
+                        i--;
                     }
                 }
             }
@@ -508,6 +514,7 @@ public class listController : MonoBehaviour
                         cRotation.RemoveAt(selIn);
                         rotationCounter--;
                         resetRotationIndexes();
+                        i--;
                     }
                 }
             }
@@ -523,6 +530,7 @@ public class listController : MonoBehaviour
                         sPosition.RemoveAt(selIn);
                         setPositionCounter--;
                         resetSetPositionIndexes();
+                        i--;
                     }
                 }
             }
@@ -538,6 +546,7 @@ public class listController : MonoBehaviour
                         cSize.RemoveAt(selIn);
                         sizeCounter--;
                         resetSizeIndexes();
+                        i--;
                     }
                 }
             }
@@ -553,6 +562,7 @@ public class listController : MonoBehaviour
                         cPosition.RemoveAt(selIn);
                         positionCounter--;
                         resetPositionIndexes();
+                        i--;
                     }
                 }
             }
@@ -651,7 +661,7 @@ public class listController : MonoBehaviour
             {
                 if (sTrans[blockIndex] != null)
                 {
-                    shapes[blockIndex].resetTrans();
+                    shapes[sTrans[blockIndex].getShapeRefNum() - 1].resetTrans();
                     Destroy(sTrans[blockIndex].transGameObject);
                     sTrans.RemoveAt(blockIndex);
                     transCounter--;

@@ -20,7 +20,7 @@ public class Session
         Directory.CreateDirectory(folder);
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(folder, "data"));
         Environment.SetEnvironmentVariable("HOME", folder);
-        Environment.SetEnvironmentVariable("XDG_PICTURES_DIR", null);
+        Directory.CreateDirectory(Path.Combine(folder, "Pictures"));
         host = new Host(isIOS);
         host.Start(scene);
     }
@@ -34,4 +34,9 @@ public class Session
     }
 
     public static T Get<T>() => Engine.FindAll<T>().First();
+
+    /// <summary>The code list as "type:owning shape" per row, the loop's own rows left out.</summary>
+    public static string Rows() => string.Join(" ", Get<listController>().transform.Cast<Transform>()
+        .Where(t => !t.GetComponent<codeItemData>().codeItemType.StartsWith("repeat"))
+        .Select(t => t.GetComponent<codeItemData>().codeItemType + ":" + ((dynamic)t.GetComponent<MonoBehaviour>()).getShapeRefNum()));
 }

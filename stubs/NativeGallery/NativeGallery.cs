@@ -12,7 +12,7 @@ public static class NativeGallery
 {
     public static void SaveImageToGallery(Texture2D image, string album, string filenameFormatted)
     {
-        string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures), album);
+        string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, Environment.SpecialFolderOption.Create), album);
         Directory.CreateDirectory(folder);
         string path = Path.Combine(folder, filenameFormatted + ".png");
         File.WriteAllBytes(path, image.EncodeToPNG());

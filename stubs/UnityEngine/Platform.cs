@@ -188,7 +188,8 @@ namespace UnityEngine
         {
             Texture2D screen = new Texture2D(Screen.width, Screen.height);
             screen.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
-            Directory.CreateDirectory(Path.GetDirectoryName(filename));
+            string folder = Path.GetDirectoryName(filename);
+            if (folder != "") Directory.CreateDirectory(folder);
             File.WriteAllBytes(filename, screen.EncodeToPNG());
         }
     }
