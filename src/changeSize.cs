@@ -56,11 +56,9 @@ public class changeSize : MonoBehaviour, IPointerDownHandler
         // entries, in the order getData writes them.
         float.TryParse(dataVals[0], out changeSizeWidth);
         float.TryParse(dataVals[1], out changeSizeHeight);
-        // The width and height are shown before the random types are loaded, so the label can show
-        // stale "rnd" state until setChangeSize runs again.
-        setChangeSize(changeSizeWidth, changeSizeHeight);
         randomTypeW = dataVals[2];
         randomTypeH = dataVals[3];
+        setChangeSize(changeSizeWidth, changeSizeHeight);
         float.TryParse(dataVals[4], out rndVal1);
         float.TryParse(dataVals[5], out rndVal2);
         float.TryParse(dataVals[6], out rndVal3);

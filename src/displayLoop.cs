@@ -341,6 +341,10 @@ public class displayLoop : MonoBehaviour
 
         planFileNames = planListCont.getPlanListFileNames();
 
+        // Reset before the load, as the old blocks stay children until the frame ends; for the
+        // same reason play without a title card waits a frame.
+        reset();
+        resetWhenStart = false;
         loadPlan(planFileNames[filmFestivalPosition]);
         codeList.hideHighLight();
         uicont.hideMenus();
@@ -353,11 +357,17 @@ public class displayLoop : MonoBehaviour
         }
         else
         {
-            uicont.playButton();
+            StartCoroutine(playNextFrame());
         }
 
 
 
+    }
+
+    IEnumerator playNextFrame()
+    {
+        yield return null;
+        uicont.playButton();
     }
 
     /// <summary>
@@ -425,6 +435,8 @@ public class displayLoop : MonoBehaviour
         filmFestivalPosition++;
 
         if(filmFestivalPosition < planFileNames.Count) {
+            reset();
+            resetWhenStart = false;
             loadPlan(planFileNames[filmFestivalPosition]);
             codeList.hideHighLight();
             uicont.hideMenus();
@@ -647,7 +659,31 @@ public class displayLoop : MonoBehaviour
                 childElement.AppendChild(dataElement);
             }
 
+            if (data.codeItemType == "setFadeIn")
+            {
+                setFadeIn cc = codeList.sFadeIn[data.listNum - 1];
+                XmlElement dataElement = xmlDoc.CreateElement("Data");
+                List<string> dataString = cc.getData();
+                for (int g = 0; g < dataString.Count; g++)
+                {
+                    dataElement.SetAttribute("d" + g.ToString(), dataString[g]);
+                }
 
+                childElement.AppendChild(dataElement);
+            }
+
+            if (data.codeItemType == "setFadeOut")
+            {
+                setFadeOut cc = codeList.sFadeOut[data.listNum - 1];
+                XmlElement dataElement = xmlDoc.CreateElement("Data");
+                List<string> dataString = cc.getData();
+                for (int g = 0; g < dataString.Count; g++)
+                {
+                    dataElement.SetAttribute("d" + g.ToString(), dataString[g]);
+                }
+
+                childElement.AppendChild(dataElement);
+            }
 
 
 

@@ -371,6 +371,10 @@ public class listController : MonoBehaviour
                 sColour[setColourCounter - 1].setListAndShapeNumbers(XmlConvert.ToInt32(block.Attributes["listNum"].Value), XmlConvert.ToInt32(block.Attributes["shapeNum"].Value));
             }
         }
+        // A shape dropped above another is saved first with the higher number, so each shape
+        // goes back to the place its saved number gives.
+        shapes.Sort((a, b) => a.itemData.shapeNumber.CompareTo(b.itemData.shapeNumber));
+        resetShapeIndexes();
          rLoops[0].refereshLoopEdge(transform.childCount);
 
     }
