@@ -159,6 +159,8 @@ public static class Scenes
         plans.entryTemplate = Obj("planEntry", templates);
         plans.entryTemplate.AddComponent<Text>();
         plans.entryTemplate.AddComponent<Button>();
+        plans.popup = Obj("popup", plans.transform);
+        plans.popupName = Add<Text>("popupName", plans.popup.transform);
         GameObject saveArt = Add<saveArtController>("saveArtController", ui).gameObject;
         saveArt.SetActive(false);
         filmFestivalSettings festival = Add<filmFestivalSettings>("filmFestivalSettings", ui);
