@@ -80,6 +80,11 @@ public class displayLoop : MonoBehaviour
 	float filmFestivalPauseTime = 4.0f;
     public planListController planListCont;
     List<string> planFileNames;
+    /// <summary>
+    /// The hold of a finished plan before the next one; stopping or restarting the slideshow
+    /// cancels it.
+    /// </summary>
+    Coroutine filmFestivalWait;
 
     bool tileTogether = true;
 
@@ -260,7 +265,7 @@ public class displayLoop : MonoBehaviour
 	    // In slideshow mode the finished image is held for the pause time before the next plan
 	    // loads, instead of being baked here.
 	    if (filmFestivalPlaying) {
-            StartCoroutine(FilmFestivalWait());
+            filmFestivalWait = StartCoroutine(FilmFestivalWait());
 		} else {
 	        uicont.bakeImage();
 	        clearShapes();
@@ -289,7 +294,7 @@ public class displayLoop : MonoBehaviour
         // before FilmFestivalWait clears doingReverse.
         if (loopCounter <= 0)
         {
-            StartCoroutine(FilmFestivalWait());
+            filmFestivalWait = StartCoroutine(FilmFestivalWait());
         }
     }
 
@@ -391,6 +396,7 @@ public class displayLoop : MonoBehaviour
 
     public void stopPlayingFilmFestival()
     {
+        stopFilmFestivalWait();
         filmFestivalPlaying = false;
         uicont.stopButton();
         uicont.restoreTopMenu();
@@ -402,6 +408,7 @@ public class displayLoop : MonoBehaviour
 
     public void restartPlayingFilmFestival()
     {
+        stopFilmFestivalWait();
         clearShapes();
         uicont.cancelFilmFestivalMsg();
         startFilmFestival(filmFestivalPauseTime, showFilmFestIntro);
@@ -409,9 +416,21 @@ public class displayLoop : MonoBehaviour
         
     }
 
+    void stopFilmFestivalWait()
+    {
+        if (filmFestivalWait != null)
+        {
+            StopCoroutine(filmFestivalWait);
+        }
+    }
+
     public void endFilmFestivalIntroAnim()
     {
-        uicont.playButton();
+        // A title card that ends after the slideshow was stopped starts nothing.
+        if (filmFestivalPlaying)
+        {
+            uicont.playButton();
+        }
     }
 
     //seperate func bec slowdown increases waitforSeounds length

@@ -46,13 +46,15 @@ public class filmFestivalSettings : MonoBehaviour
     }
 
     /// <summary>
-    /// Unparsable text gives 0 because TryParse overwrites x on failure, so the 3 default applies
-    /// only when parsing succeeds with 3.
+    /// An empty field or text that does not parse gives the 3 second default.
     /// </summary>
     public float getWaitTime()
     {
         float x = 3;
-        float.TryParse(waitTime.text, out x);
+        if (!float.TryParse(waitTime.text, out x))
+        {
+            x = 3;
+        }
         return x;
     }
 

@@ -135,4 +135,30 @@ public class PlanTests
         Assert.Contains("sideMenu", shown);
         Assert.DoesNotContain("pauseMenu", shown);
     }
+
+    [Fact]
+    public void AnEmptyWaitHoldsThreeSecondsAndStopOrRestartCancelTheHold()
+    {
+        Session s = new Session();
+        s.Run("click listController/0 setLoopMax 20");
+        s.Run(save);
+        s.Run("click UIController showSample2", "click listController/0 setLoopMax 20", "click UIController saveButton", "type artTitle Zoo", "type artAuthor Bo", "click saveArtController save");
+        const string waves = "createShape:1 changeColour:1", zoo = "createShape:1 changeRotation:1 changeSize:1";
+        // 21 steps from the frame after the start, then the first picture is held for 3 s.
+        s.Run("click UIController showFilmFestivalMsg", "type waitTime", "click UIController startFilmFestival", "frames 190");
+        Assert.Equal(waves, Session.Rows());
+        Assert.Equal(zoo, (s.Run("frames 20"), Session.Rows()).Item2);
+
+        s.Run("click displayLoop stopPlayingFilmFestival", "click UIController showFilmFestivalMsg", "click UIController startFilmFestival", "frames 30", "press", "release", "click displayLoop stopPlayingFilmFestival", "frames 200");
+        Assert.Equal(waves, Session.Rows());
+        Assert.Contains("sideMenu", s.Run("show UIController"));
+        // A restart plays the first plan again and holds it for the whole wait.
+        s.Run("click UIController showFilmFestivalMsg", "click UIController startFilmFestival", "frames 30", "press", "release", "click displayLoop restartPlayingFilmFestival", "frames 185");
+        Assert.Equal(waves, Session.Rows());
+        Assert.Equal(zoo, (s.Run("frames 30"), Session.Rows()).Item2);
+
+        s.Run("click displayLoop stopPlayingFilmFestival", "click filmFestivalSettings changeShowTitles", "click UIController startFilmFestival", "frames 30", "press", "release", "click displayLoop stopPlayingFilmFestival", "frames 150");
+        Assert.Equal(0, Shapes());
+        Assert.Contains("sideMenu", s.Run("show UIController"));
+    }
 }

@@ -122,6 +122,12 @@ namespace UnityEngine
             return r;
         }
 
+        internal static void StopCoroutine(Coroutine r)
+        {
+            r.done = true;
+            routines.Remove(r);
+        }
+
         static bool Ready(Coroutine r)
         {
             switch (r.wait)
