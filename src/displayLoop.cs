@@ -1075,7 +1075,7 @@ public class displayLoop : MonoBehaviour
                         }
 
                         //set shape position
-                        shapes[os.displayIndex].transform.localPosition = new Vector3(os.getPosX(), os.getPosY(), shapes[os.displayIndex].shape.transform.localPosition.z);
+                        shapes[os.displayIndex].transform.localPosition = new Vector3(os.getPosX(), os.getPosY(), shapes[os.displayIndex].transform.localPosition.z);
 
                     }
                     else
@@ -1083,7 +1083,7 @@ public class displayLoop : MonoBehaviour
                         //set shape position
                         float newPosX = (middleX + cc.getSetPosX()); //code position
                         float newPosY = (middleY + cc.getSetPosY()); //code position
-                        shapes[os.displayIndex].transform.localPosition = new Vector3(newPosX, newPosY, shapes[os.displayIndex].shape.transform.localPosition.z);
+                        shapes[os.displayIndex].transform.localPosition = new Vector3(newPosX, newPosY, shapes[os.displayIndex].transform.localPosition.z);
                     }
                     
                 }
@@ -1186,7 +1186,7 @@ public class displayLoop : MonoBehaviour
                             if (posXPercent >= posMarkerBR.transform.position.x)
                             {
                                 os.incrPosY(os.getStartSizeH() * 2);
-                                os.setPosX(posMarkerBR.transform.position.x);
+                                os.setPosX(0.0f);
                             }
                         }
                         else
@@ -1237,7 +1237,7 @@ public class displayLoop : MonoBehaviour
                         //assign these values and update
                         os.currentLocalPosX = newPosX;
                         os.currentLocalPosY = newPosY;
-                        shapes[os.displayIndex].transform.localPosition = new Vector3(newPosX, newPosY, shapes[os.displayIndex].shape.transform.localPosition.z);
+                        shapes[os.displayIndex].transform.localPosition = new Vector3(newPosX, newPosY, shapes[os.displayIndex].transform.localPosition.z);
 
                         //move shape container around via transform
                     }

@@ -179,12 +179,14 @@ public class DrawTests
         shapeHolder h = Play(s, 1)[0];
         Assert.Equal((1f, 2f), (h.shape.transform.localPosition.x, h.shape.transform.localPosition.y));
         Assert.Equal((2.0, -1.0), Place(h.transform));
+        Assert.Equal(-1.001, Math.Round(h.transform.position.z, 3));
         list.sRotationPt[0].setData("topLeft", 0, 0);
         list.sPosition[0].setDataFromXML(new List<string> { "mouse", "0", "0" });
         s.Run("mouse 1440 810", "press");
         h = Play(s, 1)[0];
         Assert.Equal((-1f, 1f), (h.shape.transform.localPosition.x, h.shape.transform.localPosition.y));
         Assert.Equal((4.444, 2.5), Place(h.transform));
+        Assert.Equal(-1.001, Math.Round(h.transform.position.z, 3));
         s.Run("release", "mouse 0 0", "frames 1");
         Assert.Equal((4.444, 2.5), Place(Drawn().Last().transform));
     }
@@ -213,6 +215,7 @@ public class DrawTests
         list.cPosition[1].setData(-999, 0, "none");
         List<shapeHolder> drawn = Play(s, 3);
         Assert.Equal(new[] { (0.0, 0.0), (0.5, -0.2), (1.0, -0.4) }, new[] { 0, 2, 4 }.Select(i => Place(drawn[i].transform)));
+        Assert.Equal(-1.003, Math.Round(drawn[2].transform.position.z, 3));
         Assert.Equal(2, new[] { 3, 5 }.Select(i => drawn[i].transform.position.x).Distinct().Count());
         Assert.All(new[] { 3, 5 }, i => Assert.Equal(0, drawn[i].transform.position.y));
 
@@ -223,6 +226,9 @@ public class DrawTests
         Assert.Equal((-8.489, 3.8), Place(drawn[46].transform));
         Assert.Equal(new[] { -8.489, -8.489, -7.689, -6.889 }, Play(s, 2, "toggle tile1").Select(h => Place(h.transform).Item1));
         list.shapes[0].setData(1, 40, 40, 6);
-        Assert.Equal(new[] { 8.889, -8.489, 8.089, -7.689 }, Play(s, 2).Select(h => Place(h.transform).Item1));
+        drawn = Play(s, 24);
+        Assert.Equal(new[] { 8.889, -8.489, 8.089, -7.689 }, drawn.Take(4).Select(h => Place(h.transform).Item1));
+        // Past the left edge the right-to-left tiles start again at the right edge, one row up.
+        Assert.Equal((8.889, -4.2), Place(drawn[46].transform));
     }
 }
