@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 /// One tile in the palette grid. It previews palette idNum and reports clicks back to the colour
 /// settings controller.
 /// </summary>
-public class PaletteController : MonoBehaviour
+public class PaletteController : MonoBehaviour, IPointerDownHandler
 {
     public int idNum;
     public Button btn;

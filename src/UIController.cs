@@ -39,6 +39,7 @@ public GameObject filmFestivalMsg;
 public filmFestivalSettings filmFestSettings;
 Texture2D tempscreen;
 bool isPaused;
+bool panelsShown;
 int changeCount=-1;
 int currentHelpNumber=1;
 bool helpVisible=false;
@@ -330,17 +331,19 @@ void setOptionsToStarterMode(){
     public void restoreTopMenu(){topMenu.SetActive(true);}
     
     void hideUI(){
+		panelsShown=sideMenu.activeSelf;
 		sideMenu.SetActive(false);
 		planList.hide();
         codeListDisplay.SetActive(false);
 		topMenu.SetActive(false);
     }
     /// <summary>
-    /// The side menu and code list only come back when not paused; the top menu always comes back.
+    /// The side menu and code list only come back when they were shown before the capture and not
+    /// paused, so not over a run; the top menu always comes back.
     /// </summary>
     void restoreUI(){
 		topMenu.SetActive(true);
-		if(!isPaused){
+		if(!isPaused&&panelsShown){
 			sideMenu.SetActive(true);
 			codeListDisplay.SetActive(true);
 		}

@@ -186,8 +186,8 @@ public class sizeSettingsController : MonoBehaviour
         sizeInputH.text = "" + heightVal;
     }
     /// <summary>
-    /// Zeroes the width when it is in range mode, so a step from there gives 1 or -1. The mode
-    /// string itself is left as it is.
+    /// Takes the width out of range mode and zeroes it, so a step from there gives 1 or -1 and ok
+    /// sends the stepped width.
     /// </summary>
     void checkIfRandomOnW()
     {
@@ -195,6 +195,8 @@ public class sizeSettingsController : MonoBehaviour
         {
             tick1.SetActive(false);
             widthVal = 0;
+            rndWidth = "none";
+            randomWidthValues.SetActive(false);
         }
     }
     void checkIfRandomOnH()
@@ -203,6 +205,8 @@ public class sizeSettingsController : MonoBehaviour
         {
             tick2.SetActive(false);
             heightVal = 0;
+            rndHeight = "none";
+            randomHeightValues.SetActive(false);
         }
     }
     public void hideSettings()

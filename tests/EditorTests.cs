@@ -85,15 +85,20 @@ public class EditorTests
         Assert.Equal("rnd,0", block.displayedVal.text);
         Assert.Equal(("range", 30f, 60f), (block.randomTypeW, block.getRndVal1(), block.getRndVal2()));
         Assert.InRange(block.getSizeW(), 30, 60);
+        // A step takes the width or height out of its range.
+        s.Run("tap listController/3", "click sizeSettingsController increaseHval", "click sizeSettingsController increaseHval", "click sizeSettingsController ok");
+        Assert.Equal(("none", "2,0"), (block.randomTypeW, block.displayedVal.text));
+        s.Run("tap listController/3", "click sizeSettingsController setRandomHeight", "click sizeSettingsController ok", "tap listController/3", "click sizeSettingsController decreaseVval", "click sizeSettingsController ok");
+        Assert.Equal(("none", "2,-1"), (block.randomTypeH, block.displayedVal.text));
     }
 
     [Fact]
     public void DeleteRemovesABlockAShapeWithAllItsBlocksOrEverything()
     {
         Session s = new Session();
-        s.Run("tap sideMenuShape", "tap sideMenuRotation", "tap sideMenuRotation", "tap sideMenuShape", "tap sideMenuSize");
+        s.Run("tap sideMenuShape", "tap sideMenuRotation", "tap sideMenuRotation", "tap sideMenuRotation", "tap sideMenuShape", "tap sideMenuSize");
         s.Run("tap listController/4", "click UIController deleteButton");
-        Assert.Equal("createShape:1 changeColour:1 createShape:2 changeRotation:2 createShape:3 changeSize:3", Session.Rows());
+        Assert.Equal("createShape:1 changeColour:1 createShape:2 changeRotation:2 changeRotation:2 createShape:3 changeSize:3", Session.Rows());
         s.Run("tap listController/3", "click UIController deleteButton");
         Assert.Contains("deleteShapeMessageBox", s.Run("show UIController"));
         s.Run("click UIController deleteShapeCancel", "tap listController/3", "click UIController deleteButton", "click UIController deleteShapeDo");
@@ -168,6 +173,8 @@ public class EditorTests
         Assert.Matches(@"endlessArt\d{4}-\d\d-\d\d \d\d-\d\d-\d\d\.png$", picture);
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(picture).Take(4));
         Assert.DoesNotContain("screenshotMessageBox", s.Run("frames 120", "show UIController"));
+        s.Run("click UIController playButton", "click UIController GenerateImage", "frames 1");
+        Assert.False(Session.Get<UIController>().sideMenu.activeSelf);
 
         s = new Session("loading", true);
         s.Run("click UIController GenerateImage");
