@@ -143,10 +143,10 @@ namespace UnityEngine
         static void Step(Coroutine r)
         {
             bool more = false;
-            if (r.owner == null) { r.done = true; routines.Remove(r); return; }
+            if (r.owner == null) { StopCoroutine(r); return; }
             try { more = r.routine.MoveNext(); }
             catch (Exception e) { Debug.LogException(e); }
-            if (!more) { r.done = true; routines.Remove(r); return; }
+            if (!more) { StopCoroutine(r); return; }
             r.wait = r.routine.Current;
             r.frame = Time.frameCount;
             if (r.wait is WaitForSeconds w) r.until = Time.time + w.seconds;
