@@ -52,12 +52,12 @@ public class settingsController : MonoBehaviour
         cs.randomTypeH = h;
     }
 
-    public void setsetSizeWidthVals(float v1, float v2)
+    public void setSizeWidthVals(float v1, float v2)
     {
         block.GetComponent<changeSize>().setRndValsWidth(v1, v2);
     }
 
-    public void setsetSizeHeightVals(float v3, float v4)
+    public void setSizeHeightVals(float v3, float v4)
     {
         block.GetComponent<changeSize>().setRndValsHeight(v3, v4);
     }

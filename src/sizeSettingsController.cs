@@ -99,14 +99,14 @@ public class sizeSettingsController : MonoBehaviour
             // range mode.
             float.TryParse(rndWidthStartVal.text, out rndVal1);
             float.TryParse(rndWidthEndVal.text, out rndVal2);
-            controller.setsetSizeWidthVals(rndVal1, rndVal2);
+            controller.setSizeWidthVals(rndVal1, rndVal2);
         }
         if (rndHeight == "range")
         {
             float rndVal1, rndVal2;
             float.TryParse(rndHeightStartVal.text, out rndVal1);
             float.TryParse(rndHeightEndVal.text, out rndVal2);
-            controller.setsetSizeHeightVals(rndVal1, rndVal2);
+            controller.setSizeHeightVals(rndVal1, rndVal2);
         }
         controller.setSizeRndWH(rndWidth, rndHeight);
         controller.setChangeSize(widthVal, heightVal);
