@@ -5,7 +5,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Linq;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// Drives the colour settings panel for one shape at a time. It holds the built-in palettes,
@@ -365,13 +364,13 @@ public class ColourSettingsController : MonoBehaviour
     /// palPos indexes the raw array, so in order mode callers must pass 1 to Length - 1; 0 would
     /// read the palette name.
     /// </summary>
-    public Color getPaletteColour(int palNum, string israndom, int palPos)
+    public Color getPaletteColour(int palNum, string orderType, int palPos)
     {
         Color cTest;
         int palLen = palettes[palNum].Length;
 
         string colHex = "#FFFFFF";
-        if (israndom == "random")
+        if (orderType == "random")
         {
             //random
             int rNum = UnityEngine.Random.Range(1, palLen);

@@ -145,23 +145,14 @@ public class changeSize : MonoBehaviour, IPointerDownHandler
         objectRefNum = sn;
     }
     /// <summary>
-    /// h and v are widths and heights, not horizontal and vertical offsets. The fields are set
-    /// before the label is built. The null checks are always true for floats.
+    /// The fields are set before the label is built.
     /// </summary>
-    public void setChangeSize(float h, float v)
+    public void setChangeSize(float w, float h)
     {
-        changeSizeWidth = h;
-        changeSizeHeight = v;
-        string val1 = "";
-        string val2 = "";
-        if (h != null)
-        {
-            val1 = changeSizeWidth.ToString();
-        }
-        if (v != null)
-        {
-            val2 = changeSizeHeight.ToString();
-        }
+        changeSizeWidth = w;
+        changeSizeHeight = h;
+        string val1 = changeSizeWidth.ToString();
+        string val2 = changeSizeHeight.ToString();
         // The random type overrides the number in the label, so "rnd,50" means a random width and
         // a fixed height of 50.
         if (randomTypeW == "range")

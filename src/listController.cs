@@ -52,7 +52,6 @@ public class listController : MonoBehaviour
     private string[] shapeNames;
     private int currentObjectRefNum;
     private string currentObjectRefType;
-    private objectShape card2;
     private string selectedType;
     /// <summary>
     /// 1-based list index of the selected block, or -1 when none is selected.
@@ -366,8 +365,7 @@ public class listController : MonoBehaviour
                 sColour[setColourCounter - 1].setDataFromXML(valList);
                 // Registers the block's image path in the shared image library and stores the
                 // number returned for it on the block.
-                int num = setColourSettings.addToImageLibrary(sColour[setColourCounter - 1].getImagePath());
-                 sColour[setColourCounter - 1].selectedImageNum = num;
+                sColour[setColourCounter - 1].selectedImageNum = setColourSettings.addToImageLibrary(sColour[setColourCounter - 1].getImagePath());
                 sColour[setColourCounter - 1].setListAndShapeNumbers(XmlConvert.ToInt32(block.Attributes["listNum"].Value), XmlConvert.ToInt32(block.Attributes["shapeNum"].Value));
             }
         }
