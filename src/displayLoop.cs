@@ -121,12 +121,12 @@ public class displayLoop : MonoBehaviour
     {
         Debug.Log("clearShapes");
         Debug.Log("shape count is " + shapes.Count);
-        for(int pp = 0; pp < shapes.Count; pp++)
+        for(int i = 0; i < shapes.Count; i++)
         {
-            if(shapes[pp] != null) {
-                shapes[pp].reset();
-                Destroy(shapes[pp].gameObjectRef);
-                shapes[pp] = null;
+            if(shapes[i] != null) {
+                shapes[i].reset();
+                Destroy(shapes[i].gameObjectRef);
+                shapes[i] = null;
              } 
         }
 
@@ -147,10 +147,10 @@ public class displayLoop : MonoBehaviour
 
         uicont.clearBakedImage();
 
-        for (int pp = 0; pp < shapes.Count; pp++)
+        for (int i = 0; i < shapes.Count; i++)
         {
-            if(shapes[pp] != null) {
-                UnityEngine.Object.Destroy(shapes[pp].gameObjectRef);
+            if(shapes[i] != null) {
+                UnityEngine.Object.Destroy(shapes[i].gameObjectRef);
              }
         }
 
@@ -502,8 +502,7 @@ public class displayLoop : MonoBehaviour
         // Plans are stored by name with an .xml suffix in persistentDataPath; the same handler is
         // reused, so its file name changes with each load or save.
         dataHandler.dataFileName = planName + ".xml";
-        string loadned = dataHandler.Load();
-        codeList.buildLoadedPlan(loadned);
+        codeList.buildLoadedPlan(dataHandler.Load());
 
         codeList.refreshLoopEdge();
 
@@ -538,10 +537,8 @@ public class displayLoop : MonoBehaviour
         XmlElement elem = (XmlElement)xmlDoc.AppendChild(xmlDoc.CreateElement("art"));
         elem.SetAttribute("title", artName);
         elem.SetAttribute("artist", artistName);
-        int bn = backCont.currentBackgroundNum;
-        elem.SetAttribute("backNum", bn.ToString());
-        int tm = backCont.tileMethodNum;
-        elem.SetAttribute("tileMethod", tm.ToString());
+        elem.SetAttribute("backNum", backCont.currentBackgroundNum.ToString());
+        elem.SetAttribute("tileMethod", backCont.tileMethodNum.ToString());
 
 
         //go through codeDataHolder children and add to xml
@@ -561,9 +558,9 @@ public class displayLoop : MonoBehaviour
 
             if (data.codeItemType == "createShape")
             {
-                objectShape oppshape = codeList.shapes[data.shapeNumber - 1];
+                objectShape os = codeList.shapes[data.shapeNumber - 1];
                 XmlElement dataElement = xmlDoc.CreateElement("Data");
-                List<string> dataString = oppshape.getData();
+                List<string> dataString = os.getData();
                 for (int g = 0; g < dataString.Count; g++)
                 {
                     dataElement.SetAttribute("d" + g.ToString(), dataString[g]);
@@ -756,19 +753,19 @@ public class displayLoop : MonoBehaviour
 
                 if (data.codeItemType == "createShape")
                 {
-                    objectShape oppshape = codeList.shapes[data.shapeNumber - 1];
+                    objectShape os = codeList.shapes[data.shapeNumber - 1];
                    
 
 
 
 
                     //instrantiate object containtr
-                    shapeHolder tempShapeObj = (shapeHolder)Instantiate(shapeObjHolder);
+                    shapeHolder tempShapeObj = Instantiate(shapeObjHolder);
                     // Captured before Add, so it equals the new shape's index in shapes; later
                     // instructions find this shape through it.
-                    oppshape.displayIndex = shapes.Count;
+                    os.displayIndex = shapes.Count;
                     //instantiate shape
-                    GameObject newshape = (GameObject)Instantiate(originalShapes[oppshape.getShapeType() - 1]);
+                    GameObject newshape = Instantiate(originalShapes[os.getShapeType() - 1]);
 
                     shapes.Add(tempShapeObj);
 
@@ -779,28 +776,28 @@ public class displayLoop : MonoBehaviour
 
                     newshape.transform.position = new Vector3(0f, 0f, newshape.transform.position.z);
                     //set position
-                    int startpos = oppshape.getStartType();
+                    int startpos = os.getStartType();
                     counter += 0.001f;
-                    float zzzz = -1.0f;
+                    float posZ = -1.0f;
                     // Depth moves by 0.001 per shape, placing new shapes behind or in front of
-                    // earlier ones, clamped to -3.5..1.95; after about 950 shapes in front or 2500
+                    // earlier ones, clamped to -3.5..1.95; after about 2500 shapes in front or 2950
                     // behind, new shapes share the clamped depth.
                     if(placeShapesUnder)
                     {
-                        zzzz = -1.0f + counter;
+                        posZ = -1.0f + counter;
                     }
                     else
                     {
-                        zzzz = -1.0f - counter;
+                        posZ = -1.0f - counter;
                     }
 
-                    if(zzzz < -3.5f)
+                    if(posZ < -3.5f)
                     {
-                        zzzz = -3.5f;
+                        posZ = -3.5f;
                     }
-                    if(zzzz > 1.95f)
+                    if(posZ > 1.95f)
                     {
-                        zzzz = 1.95f;
+                        posZ = 1.95f;
                     }
 
                     // Centre of the area between the two markers, e.g. TL x=-5, BR x=5 gives 0.
@@ -808,7 +805,7 @@ public class displayLoop : MonoBehaviour
                     float middleY = (posMarkerTL.transform.position.y + ((posMarkerBR.transform.position.y - posMarkerTL.transform.position.y) / 2.0f));
                     if (startpos == 1) //MIDDLE
                 {
-                        tempShapeObj.transform.position = new Vector3(middleX, middleY, zzzz); //middle of screen
+                        tempShapeObj.transform.position = new Vector3(middleX, middleY, posZ); //middle of screen
                 }
                 else if (startpos == 2)
                 {
@@ -816,38 +813,38 @@ public class displayLoop : MonoBehaviour
                         Debug.Log("y:" + posMarkerTL.transform.localPosition.y);
 
                         //set shape position relative to tl markers position
-                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x + (oppshape.getStartSizeW()/100.0f), posMarkerTL.transform.position.y - (oppshape.getStartSizeH() /100.0f), zzzz);
+                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x + (os.getStartSizeW()/100.0f), posMarkerTL.transform.position.y - (os.getStartSizeH() /100.0f), posZ);
                         
                 }
                 else if (startpos == 3)
                 {
-                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x, middleY, zzzz); // y middle of screen, x 0    
+                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x, middleY, posZ); // y middle of screen, x 0    
                 }
                 else if (startpos == 4)
                 {
-                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x, posMarkerBR.transform.position.y, zzzz);
+                        tempShapeObj.transform.position = new Vector3(posMarkerTL.transform.position.x, posMarkerBR.transform.position.y, posZ);
                 }
                 else if (startpos == 5) //BOTTOM
                 {
-                        tempShapeObj.transform.position = new Vector3(middleX, posMarkerBR.transform.position.y, zzzz); //x middle, y bottom           
+                        tempShapeObj.transform.position = new Vector3(middleX, posMarkerBR.transform.position.y, posZ); //x middle, y bottom           
                 }
                 else if (startpos == 6)
                 {
-                        tempShapeObj.transform.position = new Vector3(posMarkerBR.transform.position.x, posMarkerBR.transform.position.y, zzzz);
+                        tempShapeObj.transform.position = new Vector3(posMarkerBR.transform.position.x, posMarkerBR.transform.position.y, posZ);
                 }
                 else
                 {
                         // Only random placement records the start point, which setColour image
                         // sampling later reads.
-                        tempShapeObj.transform.position = new Vector3(UnityEngine.Random.Range(posMarkerTL.transform.position.x, posMarkerBR.transform.position.x), UnityEngine.Random.Range(posMarkerTL.transform.position.y, posMarkerBR.transform.position.y), zzzz);
-                        oppshape.currentLocalPosX = tempShapeObj.transform.position.x;
-                        oppshape.currentLocalPosY = tempShapeObj.transform.position.y;
+                        tempShapeObj.transform.position = new Vector3(UnityEngine.Random.Range(posMarkerTL.transform.position.x, posMarkerBR.transform.position.x), UnityEngine.Random.Range(posMarkerTL.transform.position.y, posMarkerBR.transform.position.y), posZ);
+                        os.currentLocalPosX = tempShapeObj.transform.position.x;
+                        os.currentLocalPosY = tempShapeObj.transform.position.y;
                 }
 
                     //set size
-                    float sz_width = (oppshape.getStartSizeW() + (float)oppshape.getWidth()) /100.0f;
+                    float sz_width = (os.getStartSizeW() + os.getWidth()) /100.0f;
                     //+ bc for some reason 50 = default size
-                    float sz_height = (oppshape.getStartSizeH() + (float)oppshape.getHeight()) / 100.0f;
+                    float sz_height = (os.getStartSizeH() + os.getHeight()) / 100.0f;
                     tempShapeObj.transform.localScale = new Vector3(sz_width, sz_height, 1.0f);
 
                     //tempShapeObj, size does not change bc its parent is 1,1 and child is size it want to be right off
@@ -855,7 +852,7 @@ public class displayLoop : MonoBehaviour
                     //set colour
                     Color randColour = UnityEngine.Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
                     tempShapeObj.shape.GetComponent<Renderer>().material.color = randColour;
-                    oppshape.setColour(randColour);
+                    os.setColour(randColour);
 
 
                 }
@@ -1067,11 +1064,11 @@ public class displayLoop : MonoBehaviour
                         if (Input.GetMouseButton(0))
                         {
                             
-                            // Rotation point name aside, this is the mouse position in world
-                            // space; the position is kept when the button is up.
-                            Vector3 rotationPoint = new Vector3((Camera.main.ScreenToWorldPoint(Input.mousePosition)).x, (Camera.main.ScreenToWorldPoint(Input.mousePosition)).y, transform.position.z);
-                            os.setPosX(rotationPoint.x);
-                            os.setPosY(rotationPoint.y);
+                            // The mouse position in world space; the position is kept when the
+                            // button is up.
+                            Vector3 mousePoint = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, transform.position.z);
+                            os.setPosX(mousePoint.x);
+                            os.setPosY(mousePoint.y);
                         }
 
                         //set shape position
@@ -1118,19 +1115,19 @@ public class displayLoop : MonoBehaviour
                     }
                     
 
-                    float sz_width = (os.getStartSizeW() + (float)os.getWidth()) / 100.0f;
-                    float sz_height = (os.getStartSizeH() + (float)os.getHeight()) / 100.0f;
+                    float sz_width = (os.getStartSizeW() + os.getWidth()) / 100.0f;
+                    float sz_height = (os.getStartSizeH() + os.getHeight()) / 100.0f;
 
                     // In range mode the size replaces the start size instead of adding to it, e.g.
                     // width 80 gives scale 0.8.
                     if (cc.randomTypeW == "range")
                     {
-                        sz_width = ((float)os.getWidth()) / 100.0f;
+                        sz_width = os.getWidth() / 100.0f;
                     }
 
                     if (cc.randomTypeH == "range")
                     {
-                        sz_height = ((float)os.getHeight()) / 100.0f;
+                        sz_height = os.getHeight() / 100.0f;
                     }
                     //+ bc for some reason 50 = default size
                     shapes[os.displayIndex].transform.localScale = new Vector3(sz_width, sz_height, 1.0f);
@@ -1159,7 +1156,7 @@ public class displayLoop : MonoBehaviour
                             float incrY = cc.getPosY();
                             os.incrPosX(incrX);
                             // -999 marks a random coordinate; it is restored after the increment
-                            // so the check at 1050 still sees it.
+                            // so the random check below still sees it.
                             if (incrX == -999.0f)
                             {
                                 os.setPosX(-999.0f);
@@ -1180,10 +1177,10 @@ public class displayLoop : MonoBehaviour
 
                             os.incrPosX(os.getStartSizeW() * -2);
 
-                            float posXPercent = posMarkerTL.transform.position.x - ((os.getPosX()/100.0f));
-                            Debug.Log("pos:" + posXPercent.ToString() + " tl:" + posMarkerTL.transform.position.x.ToString());
+                            float posXWorld = posMarkerTL.transform.position.x - ((os.getPosX()/100.0f));
+                            Debug.Log("pos:" + posXWorld.ToString() + " tl:" + posMarkerTL.transform.position.x.ToString());
 
-                            if (posXPercent >= posMarkerBR.transform.position.x)
+                            if (posXWorld >= posMarkerBR.transform.position.x)
                             {
                                 os.incrPosY(os.getStartSizeH() * 2);
                                 os.setPosX(0.0f);
