@@ -82,10 +82,10 @@ string objectRefType;
     /// </summary>
     public List<string> getData(){
 		List<string> outData=new List<string>();
-		outData.Add(""+type);
+		outData.Add(type);
 		outData.Add(""+palVal);
-		outData.Add(""+ColorUtility.ToHtmlStringRGB(colVal));
-		outData.Add(""+paletteOrder);
+		outData.Add(ColorUtility.ToHtmlStringRGB(colVal));
+		outData.Add(paletteOrder);
 		return outData;
 	}
 	

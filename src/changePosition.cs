@@ -72,7 +72,7 @@ string objectRefType;
 		List<string> outData=new List<string>();
 		outData.Add(""+changePosHoriz);
 		outData.Add(""+changePosVert);
-		outData.Add(""+tile);
+		outData.Add(tile);
 		return outData;
 	}
 	public string getTile(){return tile;}
@@ -91,9 +91,9 @@ string objectRefType;
 	changePosHoriz=h;
 	changePosVert=v;
 	tile=t;
-	string dh=h.ToString()+"";
+	string dh=h.ToString();
 	if(h==-999){dh="rnd";}
-	string dv=v.ToString()+"";
+	string dv=v.ToString();
 	if(v==-999){dv="rnd";}
       displayedVal.text=dh+","+dv;
       if(tile=="horiz"){//only used for static shapes

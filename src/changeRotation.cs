@@ -40,8 +40,8 @@ string objectRefType;
       objectRefType=type;
       }
     
-    public void setData(float ty,string rt="none"){
-	setRotation(ty,rt);
+    public void setData(float rot,string rt="none"){
+	setRotation(rot,rt);
     }
     
     public void setListIndex(int num){
@@ -77,7 +77,7 @@ string objectRefType;
 	//save version of get data
 		List<string> outData=new List<string>();
 		outData.Add(""+changeRotVal);
-		outData.Add(""+randomType);
+		outData.Add(randomType);
 		for(int i=0;i<randomValues.Count;i++){
 			outData.Add(""+randomValues[i]);
 		}
@@ -120,10 +120,10 @@ string objectRefType;
 		  }
 		  
 	  }
-	public void setRotation(float ty,string rt){
+	public void setRotation(float rot,string rt){
 		randomType=rt;
-		changeRotVal=ty;
-		displayedRotVal.text=ty.ToString()+"" ;
+		changeRotVal=rot;
+		displayedRotVal.text=rot.ToString();
 		if(randomType!="none"){
 		displayedRotVal.text="rnd";
 		}
