@@ -263,7 +263,7 @@ void setOptionsToStarterMode(){
     /// </summary>
     IEnumerator refreshLoopAfterFrame(){
         yield return new WaitForEndOfFrame();
-        codeList.refreshLoopEdge2();
+        codeList.refreshLoopEdgeAllRows();
         codeList.refreshListIndexes();
     }
 	/// <summary>

@@ -489,7 +489,7 @@ public class displayLoop : MonoBehaviour
     {
 
         yield return new WaitForSeconds(0.1f);
-        codeList.refreshLoopEdge2();
+        codeList.refreshLoopEdgeAllRows();
 
 
     }

@@ -581,11 +581,11 @@ public class listController : MonoBehaviour
     }
     public void refreshLoopEdge()
     {
-        // Sizes the loop edge for one fewer child than are currently present; refreshLoopEdge2
+        // Sizes the loop edge for one fewer child than are currently present; refreshLoopEdgeAllRows
         // uses the full count.
         rLoops[0].refereshLoopEdge(transform.childCount-1);
     }
-    public void refreshLoopEdge2()
+    public void refreshLoopEdgeAllRows()
     {
         rLoops[0].refereshLoopEdge(transform.childCount);
     }
