@@ -581,8 +581,8 @@ public class listController : MonoBehaviour
     }
     public void refreshLoopEdge()
     {
-        // Sizes the loop edge for one fewer child than are currently present; refreshLoopEdgeAllRows
-        // uses the full count.
+        // Sizes the loop edge for one fewer child than are currently present;
+        // refreshLoopEdgeAllRows uses the full count.
         rLoops[0].refereshLoopEdge(transform.childCount-1);
     }
     public void refreshLoopEdgeAllRows()
